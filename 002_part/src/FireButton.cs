@@ -211,6 +211,8 @@ public class FireButton : MonoBehaviour {
 		// Below 16 rounds the reload prompt starts blinking through delayFunction.
 		if(bulletCount<16)
 			delayFunction();
+		else
+			delay = false;
 		
 		
 		if (Input.GetKey(KeyCode.I))

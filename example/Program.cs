@@ -172,6 +172,8 @@ public static class Program
         Console.WriteLine($"-- frame {Time.frameCount}, {Time.time:0.00} s, {Application.loadedLevelName}");
         var sources = Engine.Objects.SelectMany(o => o.GetComponentsInChildren(typeof(AudioSource))).Cast<AudioSource>().Distinct();
         Console.WriteLine($"  audio: {string.Join(", ", sources.Select(a => a.gameObject.name + (a.enabled && !a.mute ? " on" : " off")))}; listener volume {AudioListener.volume}");
+        Console.WriteLine("  saved: " + string.Join(", ", new[] { "MusicOn", "SoundOn", "LevelStatus", "CurrentLevel" }.Select(k => k + " " + PlayerPrefs.GetString(k)))
+            + $"; Pause {FireButton.Pause}, gameover {FireButton.gameover}");
         foreach (var d in Engine.Drawn) Console.WriteLine("  " + d);
         for (int i = 0, n; i < Engine.Events.Count; i += n)
         {

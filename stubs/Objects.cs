@@ -67,7 +67,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
+                if (GetComponent(r.requiredType) == null) AddComponent(r.requiredType);
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
@@ -260,10 +260,7 @@ namespace UnityEngine
         public Rect pixelInset;
     }
 
-    public class GUIText : Behaviour
-    {
-        public string text;
-    }
+    public class GUIText : Behaviour { }
 
     public class Camera : Behaviour
     {

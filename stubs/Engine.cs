@@ -64,7 +64,8 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Behaviours() =>
             Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        /// <summary>One frame: Awake and Start for new behaviours, triggers, Update, Invoke and coroutines, OnGUI, then delayed Destroy.</summary>
+        /// <summary>One frame: Awake and Start for new behaviours, triggers, Update, Invoke and coroutines, OnGUI
+        /// (a pass for the click, one for a released key, then the repaint), then delayed Destroy.</summary>
         public static void Frame()
         {
             foreach (var b in Behaviours().Where(b => !b.awoken)) { b.awoken = true; Call(b, "Awake"); }
@@ -76,8 +77,16 @@ namespace UnityEngine
             Triggers();
             foreach (var b in Behaviours()) if (b.enabled) Call(b, "Update");
             RunTimers(t => t.owner != null);
-            Drawn.Clear();
-            foreach (var b in Behaviours()) if (b.enabled) { GUI.angle = 0; Call(b, "OnGUI"); }
+            var passes = new List<EventType>();
+            if (Input.click != null) passes.Add(EventType.MouseUp);
+            if (Input.anyKeyUp) passes.Add(EventType.KeyUp);
+            passes.Add(EventType.Repaint);
+            foreach (var pass in passes)
+            {
+                Event.current.type = pass;
+                Drawn.Clear();
+                foreach (var b in Behaviours()) if (b.enabled) { GUI.angle = 0; Call(b, "OnGUI"); }
+            }
             RunTimers(t => t.owner == null);
             Input.EndFrame();
         }
@@ -191,9 +200,19 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetKeyUp(KeyCode key) => before.Contains(key) && !keys.Contains(key);
         public static bool anyKeyDown => keys.Any(k => !before.Contains(k));
+        internal static bool anyKeyUp => before.Any(k => !keys.Contains(k));
         public static int touchCount => touches.Count;
         public static Touch GetTouch(int index) => new Touch { position = touches[index] };
         internal static void EndFrame() => before = new HashSet<KeyCode>(keys);
+    }
+
+    public enum EventType { MouseUp, KeyUp, Repaint }
+
+    /// <summary>The GUI event that the current OnGUI pass handles.</summary>
+    public class Event
+    {
+        public static readonly Event current = new Event();
+        public EventType type;
     }
 
     public class GUIStyle
@@ -208,7 +227,7 @@ namespace UnityEngine
         public GUIStyle button = new GUIStyle { name = "button" };
     }
 
-    /// <summary>Immediate-mode GUI: records what is drawn; a button is pressed when the host's click falls in it.</summary>
+    /// <summary>Immediate-mode GUI: records what is drawn; a button is pressed in the mouse-up pass when the host's click falls in it.</summary>
     public static class GUI
     {
         public static GUISkin skin = new GUISkin();
@@ -219,7 +238,7 @@ namespace UnityEngine
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             Engine.Drawn.Add($"button style {style.name} at {position}");
-            if (!(Input.click is Vector2 c) || !position.Contains(c)) return false;
+            if (Event.current.type != EventType.MouseUp || !(Input.click is Vector2 c) || !position.Contains(c)) return false;
             Input.click = null;
             return true;
         }

@@ -181,8 +181,9 @@ public class MenuManager : MonoBehaviour
         GUI.skin = guiSkin;
 
         // Escape backs out one layer: from settings or the store it returns to the main menu, and
-        // from the main menu it opens the quit confirmation.
-        if (Input.GetKeyUp(KeyCode.Escape))
+        // from the main menu it opens the quit confirmation. It is read in the repaint pass alone,
+        // which comes once a frame, so one press backs out only one layer.
+        if (Input.GetKeyUp(KeyCode.Escape) && Event.current.type == EventType.Repaint)
         {
             loading = false;
             if (!issetting && !enterStore)

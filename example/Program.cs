@@ -173,7 +173,8 @@ public static class Program
         var sources = Engine.Objects.SelectMany(o => o.GetComponentsInChildren(typeof(AudioSource))).Cast<AudioSource>().Distinct();
         Console.WriteLine($"  audio: {string.Join(", ", sources.Select(a => a.gameObject.name + (a.enabled && !a.mute ? " on" : " off")))}; listener volume {AudioListener.volume}");
         Console.WriteLine("  saved: " + string.Join(", ", new[] { "MusicOn", "SoundOn", "LevelStatus", "CurrentLevel" }.Select(k => k + " " + PlayerPrefs.GetString(k)))
-            + $"; Pause {FireButton.Pause}, gameover {FireButton.gameover}");
+            + $"; Pause {FireButton.Pause}, gameover {FireButton.gameover}"
+            + (GameObject.Find("Player")?.GetComponent<FPSController>() is FPSController c ? $", controls {(c.enabled ? "on" : "off")}" : ""));
         foreach (var d in Engine.Drawn) Console.WriteLine("  " + d);
         for (int i = 0, n; i < Engine.Events.Count; i += n)
         {

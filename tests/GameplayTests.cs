@@ -142,6 +142,7 @@ public class GameplayTests : Play
         Assert.False(Drawn("texture flevelClear"));
         Program.Run(54);
         Assert.True(Drawn("texture flevelClear"));
+        Assert.False(Find<FPSController>("Player").enabled);
         Assert.True(Drawn("button style 0 at 85.3,200,384,80"));
         Program.Click(100, 240);
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));

@@ -235,13 +235,12 @@ public class enimieslength : MonoBehaviour
 				{	
 					StartCoroutine (Load ());
 					Application.LoadLevel(0);
-				}
 
-				
-				fpsController.enabled = true;
-				fpsInputController.enabled = true;
-				gunHandle.enabled = true;
-				isHideCrossOver = false;
+					fpsController.enabled = true;
+					fpsInputController.enabled = true;
+					gunHandle.enabled = true;
+					isHideCrossOver = false;
+				}
 			
 		}
 		}

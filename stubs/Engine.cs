@@ -23,7 +23,8 @@ namespace UnityEngine
         public const float FrameTime = 1f / 60f;
 
         static double now;
-        static readonly List<(double at, int frame, Action run, MonoBehaviour owner)> timers = new List<(double, int, Action, MonoBehaviour)>();
+        static readonly List<(double at, int frame, Action run, MonoBehaviour owner, string name)> timers = new List<(double, int, Action, MonoBehaviour, string)>();
+        static HashSet<(Collider trigger, Collider other)> touching = new HashSet<(Collider, Collider)>();
 
         public static void Record(string what) => Events.Add(what);
 
@@ -91,7 +92,7 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        static void RunTimers(Func<(double at, int frame, Action run, MonoBehaviour owner), bool> which)
+        static void RunTimers(Func<(double at, int frame, Action run, MonoBehaviour owner, string name), bool> which)
         {
             var due = timers.Where(t => which(t) && t.at <= now + 1e-6 && (t.owner == null || t.frame < Time.frameCount)).OrderBy(t => t.at).ToList();
             timers.RemoveAll(due.Contains);
@@ -99,8 +100,10 @@ namespace UnityEngine
         }
 
         /// <summary>Runs an action after seconds of game time: owned by a behaviour (Invoke, coroutines) after Update, else at the frame's end.</summary>
-        internal static void Later(float seconds, Action run, MonoBehaviour owner = null) =>
-            timers.Add((now + seconds, Time.frameCount, run, owner));
+        internal static void Later(float seconds, Action run, MonoBehaviour owner = null, string name = null) =>
+            timers.Add((now + seconds, Time.frameCount, run, owner, name));
+
+        internal static void Cancel(MonoBehaviour owner, string name) => timers.RemoveAll(t => t.owner == owner && t.name == name);
 
         internal static void Step(MonoBehaviour owner, IEnumerator routine)
         {
@@ -140,15 +143,27 @@ namespace UnityEngine
         static IEnumerable<Collider> Colliders() =>
             Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 
-        /// <summary>Sends OnTriggerStay to a trigger's object while another collider overlaps it.</summary>
+        /// <summary>Sends OnTriggerStay to a trigger's object while another collider overlaps it, and OnTriggerExit once they part.</summary>
         static void Triggers()
         {
             var all = Colliders();
+            var overlapping = new HashSet<(Collider trigger, Collider other)>();
             foreach (var trigger in all.Where(c => c.isTrigger))
                 foreach (var other in all.Where(c => c.gameObject != trigger.gameObject))
                     if (trigger.enabled && Vector3.Distance(trigger.transform.position, other.transform.position) <= trigger.radius + other.radius)
-                        foreach (var b in trigger.gameObject.components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList())
-                            Call(b, "OnTriggerStay", other);
+                    {
+                        overlapping.Add((trigger, other));
+                        Send(trigger, "OnTriggerStay", other);
+                    }
+            foreach (var (trigger, other) in touching.Where(p => !overlapping.Contains(p)))
+                Send(trigger, "OnTriggerExit", other);
+            touching = overlapping;
+        }
+
+        static void Send(Collider trigger, string message, Collider other)
+        {
+            foreach (var b in trigger.gameObject.components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList())
+                Call(b, message, other);
         }
 
         internal static bool Raycast(Ray ray, out RaycastHit hit)

@@ -118,7 +118,10 @@ namespace UnityEngine
         internal bool awoken, started;
 
         /// <summary>Calls the named method of this behaviour (private ones too) after time seconds of game time.</summary>
-        public void Invoke(string methodName, float time) => Engine.Later(time, () => Engine.Call(this, methodName), this);
+        public void Invoke(string methodName, float time) => Engine.Later(time, () => Engine.Call(this, methodName), this, methodName);
+
+        /// <summary>Drops this behaviour's pending Invoke calls of the named method.</summary>
+        public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
 
         /// <summary>Runs the routine up to its first yield now, and on from there each frame or after its WaitForSeconds.</summary>
         public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);

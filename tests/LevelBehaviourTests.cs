@@ -120,7 +120,12 @@ public class LevelBehaviourTests : Play
         var camera = new GameObject("FPSCamera").AddComponent<GamePlay>();
         var trigger = Trigger("GameOverArea", 2);
         trigger.AddComponent<gameOverScript>();
-        Make("Head", new Vector3(0, 0, 1), "head").AddComponent<Collider>();
+        var head = Make("Head", new Vector3(0, 0, 1), "head");
+        head.AddComponent<Collider>();
+        Program.Run(60);
+        head.transform.position = new Vector3(0, 0, 9);
+        Program.Run(180);
+        head.transform.position = new Vector3(0, 0, 1);
         Program.Run(100);
         Assert.False(camera.gameOver);
         Assert.True(trigger.collider.enabled);

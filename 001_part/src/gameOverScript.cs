@@ -26,6 +26,17 @@ public class gameOverScript : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// A head that leaves before the delay cancels it, so a later touch starts the 2 seconds afresh.
+	/// </summary>
+	void OnTriggerExit(Collider other){
+		if (other.gameObject.tag == "head")
+		{
+			CancelInvoke ("GameFinished");
+			gameOver2 = false;
+		}
+	}
+
 	void GameFinished()
 	{
 		Debug.Log ("GameFinished");

@@ -26,21 +26,21 @@ public class LevelBehaviourTests : Play
         new GameObject("Level").AddComponent<enimieslength>();
         Make("Head1", Vector3.zero, "head");
         var head2 = Make("Head2", Vector3.zero, "head");
-        Make("Dead", new Vector3(0, 0, 20), "dead");
+        Make("Dead", new Vector3(20, 0, 0), "dead");
         var wolf = new GameObject("Wolf");
         wolf.AddComponent<Rigidbody>();
         wolf.AddComponent<Animation>();
         wolf.AddComponent<WolfBehaviour>();
         Program.Run(5);
-        Assert.Equal(0f, wolf.transform.position.z);
+        Assert.Equal(0f, wolf.transform.position.x);
 
         Object.Destroy(head2);
         Program.Run(10);
         Assert.True(wolf.animation.IsPlaying("run"));
-        Assert.InRange(wolf.transform.position.z, 0.5f, 2f);
+        Assert.InRange(wolf.transform.position.x, 0.5f, 2f);
         Program.Run(150);
         Assert.True(wolf.animation.IsPlaying("howl"));
-        Assert.InRange(wolf.transform.position.z, 17f, 17.5f);
+        Assert.InRange(wolf.transform.position.x, 17f, 17.5f);
         Assert.Equal(RigidbodyConstraints.FreezeAll, wolf.rigidbody.constraints);
     }
 

@@ -51,7 +51,7 @@ public class WolfBehaviour : MonoBehaviour
 
 				transform.LookAt(dead.transform);
 				gameObject.transform.forward = dead1.transform.position - gameObject.transform.position;
-				transform.Translate (transform.forward * 9f * Time.deltaTime);
+				transform.Translate (Vector3.forward * 9f * Time.deltaTime);
 			}
 
 			else { 

@@ -105,6 +105,13 @@ public class GameplayTests : Play
         Assert.Equal(3, icons.Count());
         Program.Click(50, 100);
         Assert.True(FireButton.Pause);
+
+        Screen.width = 1024;
+        Screen.height = 600;
+        Scenes.Build(1);
+        Program.Run(2);
+        Assert.True(Drawn("texture clockFG at 119.8,10.7,506.7,21"));
+        Assert.Equal("(1, 1, 1)", GUI.matrix.scale.ToString());
     }
 
     [Fact]

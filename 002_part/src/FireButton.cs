@@ -656,10 +656,11 @@ public class FireButton : MonoBehaviour {
 			}
 
 		     // The scale matrix is set after all drawing in this call, so it affects the next
-		     // OnGUI pass; at 1280 by 800 both factors are 1.
-		     float rx = Screen.width/native_width ;
+		     // OnGUI pass. The layout is already in the screen size read when the button was made
+		     // (SW, SH), so both factors are 1 unless the screen changes size after that.
+		     float rx = Screen.width/SW ;
 
-		     float ry = Screen.height/native_height ;
+		     float ry = Screen.height/SH ;
 
       
 		     //then adjust the matrix to the game size and screen size ratio

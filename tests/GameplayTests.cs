@@ -77,7 +77,8 @@ public class GameplayTests : Play
         Program.Key(KeyCode.I);
         Assert.True(Happened("sound Reload_sound"));
         Assert.True(Find<Animation>("PlayerSolider").IsPlaying("StandingReloadM4"));
-        Program.Run(145);
+        Program.Touch(1150, 150, 1);
+        Program.Run(144);
         Assert.Equal(10, Gun.currentRounds);
         Program.Run(5);
         Assert.Equal(60, Gun.currentRounds);
@@ -86,6 +87,7 @@ public class GameplayTests : Play
         Assert.True(FireButton.dontPlayIdleAnimation);
         Program.Run(30);
         Assert.False(FireButton.dontPlayIdleAnimation);
+        Assert.Equal(60, Gun.currentRounds);
         Program.Touch(1150, 150, 1);
         Assert.Equal(59, Gun.currentRounds);
     }

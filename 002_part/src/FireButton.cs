@@ -224,6 +224,7 @@ public class FireButton : MonoBehaviour {
 		
 		// Any touch inside rectFire marks the button pressed; istexFire false means a touch is on
 		// the button this frame.
+		istexFire = true;
 		for(int i=0;i<Input.touchCount;i++){
 			if (rectFire.Contains(Input.GetTouch(i).position)&&Input.touchCount>0 )
 			{
@@ -838,13 +839,11 @@ public class FireButton : MonoBehaviour {
 		if(Time.frameCount%10 == 0)
 			{
 		
-				// This false is flipped straight back to true by the next line, so the reset has
-				// no lasting effect.
+				// With more than 16 rounds in the gun the label is kept off instead of flipped.
 				if(Gun.currentRounds > 16)
 				 	delay=false;
-					
-			
-				delay = !delay;
+				else
+					delay = !delay;
 		
 			
 			}

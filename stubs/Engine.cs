@@ -213,6 +213,7 @@ namespace UnityEngine
         static HashSet<KeyCode> before = new HashSet<KeyCode>();
 
         public static bool GetKey(KeyCode key) => keys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !before.Contains(key);
         public static bool GetKeyUp(KeyCode key) => before.Contains(key) && !keys.Contains(key);
         public static bool anyKeyDown => keys.Any(k => !before.Contains(k));
         internal static bool anyKeyUp => before.Any(k => !keys.Contains(k));

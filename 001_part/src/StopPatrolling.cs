@@ -56,11 +56,10 @@ public class StopPatrolling : MonoBehaviour {
 	void OnTriggerStay()
 	{
 		//If it is third level do not allow the bots to patrol since they are not placed in the next scene
-		if(Application.loadedLevelName == "finalscene")
+		if(Application.loadedLevelName == "finalscene" && oneTime)
 		{
-			// OnTriggerStay repeats while the player stays inside, so ChangePatrol is queued again
-			// and again. Each one sets patrolChange back to true 4 seconds later, overriding the
-			// checks below.
+			// OnTriggerStay repeats while the player stays inside; oneTime, cleared below, queues
+			// ChangePatrol once, 4 seconds after the player enters.
 			Invoke("ChangePatrol",4);
 		}
 		//The final scene once you reach where the wolf is this changes is done db11 and db12 the demons and the fairy will not rotate

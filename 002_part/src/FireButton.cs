@@ -215,7 +215,7 @@ public class FireButton : MonoBehaviour {
 			delay = false;
 		
 		
-		if (Input.GetKey(KeyCode.I))
+		if (Input.GetKeyDown(KeyCode.I))
 		{
 			lockIdleAnimation();
 			Reload ();

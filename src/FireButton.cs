@@ -479,8 +479,7 @@ public class FireButton : MonoBehaviour {
 		
 
 
-		bool trueorfalse = true;
-		GUI.skin = myskin;
+			GUI.skin = myskin;
 	
 		// The flash is drawn every frame while isBloodTexture is set, and BloodTexture2 clears it
 		// 0.2 seconds later.
@@ -510,7 +509,7 @@ public class FireButton : MonoBehaviour {
 		 temp = ((currentHealth / 1000) * btnHealthWidth );
 		}
 		
-			if(gameplayGUI.gameplaygui == trueorfalse )
+			if(gameplayGUI.gameplaygui)
 			{
 
 
@@ -850,10 +849,6 @@ public class FireButton : MonoBehaviour {
 		
 	
 			
-	}
-	
-	
-	public FireButton() {
 	}
 
 }

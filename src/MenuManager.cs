@@ -173,8 +173,8 @@ public class MenuManager : MonoBehaviour
         // Splits elapsed play time into clock parts. For example Time.time = 3725.5 gives hours ≈
         // 1.03, minutes ≈ 2.09, seconds = 5.5, and miliSeconds = (0.5 * 100) % 60 = 50. The parts
         // are fractional floats, not whole units.
-        hours = (float)(timeConsumed / 3600) % 24;
-        minutes = (float)(timeConsumed / 60) % 60;
+        hours = (timeConsumed / 3600) % 24;
+        minutes = (timeConsumed / 60) % 60;
         seconds = timeConsumed % 60;
         miliSeconds = ((timeConsumed % 1) * 100) % 60;
 

@@ -493,20 +493,20 @@ public class FireButton : MonoBehaviour {
 		
 
 			
-		float temp;
+		float healthBarWidth;
 		// A MAX_HEALTH of exactly 999 keeps the last currentHealth and scales it against 100;
 		// otherwise currentHealth mirrors MAX_HEALTH on a 1000 scale, so 500 fills half the bar
 		// width.
 		if(MAX_HEALTH == 999)
 			{
-			temp = ((currentHealth / 100) * btnHealthWidth );
+			healthBarWidth = ((currentHealth / 100) * btnHealthWidth );
 				
 			}
 		
 		else
 		{
 		currentHealth = MAX_HEALTH;
-		 temp = ((currentHealth / 1000) * btnHealthWidth );
+		 healthBarWidth = ((currentHealth / 1000) * btnHealthWidth );
 		}
 		
 			if(gameplayGUI.gameplaygui)
@@ -677,15 +677,15 @@ public class FireButton : MonoBehaviour {
 		
 		Ray ray = Camera.main.ViewportPointToRay (new Vector3(0.5F,0.5F,0));
 		
-		GameObject publisher = GameObject.Find("ShotOrigin");
+		GameObject shotOrigin = GameObject.Find("ShotOrigin");
 		
 		// Uses the field hit before this call's raycast refreshes it, so this is the previous
 		// shot's impact point.
-		Vector3 direction = hit.point - publisher.transform.position;
+		Vector3 direction = hit.point - shotOrigin.transform.position;
 		
 		Vector3 reflectionDirection = Vector3.Reflect(direction,hit.normal);
 		
-		Debug.DrawLine ( publisher.transform.position, hit.point, Color.red );
+		Debug.DrawLine ( shotOrigin.transform.position, hit.point, Color.red );
 		
 		Debug.DrawRay (hit.point, reflectionDirection, Color.green);
 

@@ -31,9 +31,9 @@ public class WolfBehaviour : MonoBehaviour
 			rigidbody.constraints = RigidbodyConstraints.None;
 			// An object tagged dead must exist by then, or reading its transform throws.
 			GameObject dead = GameObject.FindGameObjectWithTag("dead");
-			Transform dead1 = dead.transform;
-			Debug.Log (dead1);
-			float dist = Vector3.Distance(gameObject.transform.position, dead1.transform.position);
+			Transform deadTransform = dead.transform;
+			Debug.Log (deadTransform);
+			float dist = Vector3.Distance(gameObject.transform.position, deadTransform.transform.position);
 			// Farther than 3 units away it keeps moving. Within 3 units it howls and is frozen in
 			// place.
 			if (dist > 3f)
@@ -50,7 +50,7 @@ public class WolfBehaviour : MonoBehaviour
 				}
 
 				transform.LookAt(dead.transform);
-				gameObject.transform.forward = dead1.transform.position - gameObject.transform.position;
+				gameObject.transform.forward = deadTransform.transform.position - gameObject.transform.position;
 				transform.Translate (Vector3.forward * 9f * Time.deltaTime);
 			}
 

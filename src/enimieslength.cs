@@ -73,9 +73,9 @@ public class enimieslength : MonoBehaviour
 
 		PlayerPrefs.SetInt ("LevelClear", 0);
 
-		GameObject[] getHead = GameObject.FindGameObjectsWithTag("head");
+		GameObject[] heads = GameObject.FindGameObjectsWithTag("head");
 
-		enemiesLeft = getHead.Length;
+		enemiesLeft = heads.Length;
 
 		count = 1;
 
@@ -121,9 +121,9 @@ public class enimieslength : MonoBehaviour
 			
 		}
 		if (complete == false) {
-					GameObject[] getHead = GameObject.FindGameObjectsWithTag ("head");
+					GameObject[] heads = GameObject.FindGameObjectsWithTag ("head");
 						
-					enemiesLeft = getHead.Length;
+					enemiesLeft = heads.Length;
 				}
 		
 	}

@@ -2,24 +2,24 @@ using UnityEngine;
 
 public class gameOverScript : MonoBehaviour {
 	
-	private bool gameOver2;
+	private bool gameFinished;
 	private bool oneTime;
 	// Use this for initialization
 	void Start () {
-		gameOver2 = false;
+		gameFinished = false;
 		oneTime = true;
 	}
 
 		/// <summary>
 		/// Game over is flagged only while a head stays in the trigger after the 2-second delay has
-		/// set gameOver2.
+		/// set gameFinished.
 		/// </summary>
 		void OnTriggerStay(Collider other){
 		if (other.gameObject.tag == "head")
 		{
 				Invoke ("GameFinished", 2f);
 
-				if(gameOver2){
+				if(gameFinished){
 				Debug.Log("GameOver");
 				GameObject.Find("FPSCamera").GetComponent<GamePlay>().gameOver = true;
 				}
@@ -33,14 +33,14 @@ public class gameOverScript : MonoBehaviour {
 		if (other.gameObject.tag == "head")
 		{
 			CancelInvoke ("GameFinished");
-			gameOver2 = false;
+			gameFinished = false;
 		}
 	}
 
 	void GameFinished()
 	{
 		Debug.Log ("GameFinished");
-		gameOver2 = true;
+		gameFinished = true;
 	}
 
 	// Update is called once per frame

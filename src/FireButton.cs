@@ -173,7 +173,7 @@ public class FireButton : MonoBehaviour {
 		aim = false;
 		reloading = false;
 		startFireSound=true;
-		MAX_HEALTH=1000;
+		MAX_HEALTH=INITIAL_HEALTH;
 		
 		// The fire area is a square of 0.216 of the screen height near the right edge; touch
 		// positions count from the bottom left, so it sits in the lower right.
@@ -506,7 +506,7 @@ public class FireButton : MonoBehaviour {
 		else
 		{
 		currentHealth = MAX_HEALTH;
-		 healthBarWidth = ((currentHealth / 1000) * btnHealthWidth );
+		 healthBarWidth = ((currentHealth / INITIAL_HEALTH) * btnHealthWidth );
 		}
 		
 			if(gameplayGUI.gameplaygui)
@@ -531,10 +531,10 @@ public class FireButton : MonoBehaviour {
 				
 
 
-				percenthealth = (int)(MAX_HEALTH/1000*100);
+				percenthealth = (int)(MAX_HEALTH/INITIAL_HEALTH*100);
 				 // Bar width is 0.4948 of the screen at full health; with currentHealth 500 on a
 				 // 1280 wide screen it is about 317 pixels.
-				 GUI.DrawTexture(new Rect(SW * 0.117f, SH * 0.0178f, SW * 0.4948f*currentHealth/1000, SH * 0.035f), clockFG);		
+				 GUI.DrawTexture(new Rect(SW * 0.117f, SH * 0.0178f, SW * 0.4948f*currentHealth/INITIAL_HEALTH, SH * 0.035f), clockFG);		
 				
 					// Font size is set to a fortieth of the screen width for known resolutions,
 					// for example 32 at 1280; other sizes keep the skin's current font size.

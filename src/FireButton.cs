@@ -479,7 +479,7 @@ public class FireButton : MonoBehaviour {
 		
 
 
-			GUI.skin = myskin;
+		GUI.skin = myskin;
 	
 		// The flash is drawn every frame while isBloodTexture is set, and BloodTexture2 clears it
 		// 0.2 seconds later.
